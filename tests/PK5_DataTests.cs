@@ -1,0 +1,48 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]	// the game's state is static
+
+public class PK5_DataTests
+{
+	// a hand of five cards such as "♠10 ♠J ♠Q ♠K ♠A", in row 0
+	static int Rank(string hand)
+	{
+		CARDINFO[] pa = new CARDINFO[5];
+		string[] cards = hand.Split(' ');
+		for (int i = 0; i < 5; i++) pa[i] = Game.Card(cards[i]);
+		return PK5_Data.FindPaType(0, pa);
+	}
+
+	[Theory]
+	[InlineData("♠6 ♥6 ♦9 ♣J ♠K", 0)]
+	[InlineData("♠7 ♥7 ♦9 ♣J ♠K", 1)]
+	[InlineData("♠A ♥A ♦9 ♣J ♠K", 1)]
+	[InlineData("♠2 ♥2 ♦9 ♣9 ♠K", 2)]
+	[InlineData("♠2 ♥2 ♦2 ♣9 ♠K", 3)]
+	[InlineData("♠A ♥2 ♦3 ♣4 ♠5", 4)]
+	[InlineData("♠9 ♥10 ♦J ♣Q ♠K", 4)]
+	[InlineData("♠10 ♥J ♦Q ♣K ♠A", 4)]
+	[InlineData("♥2 ♥5 ♥9 ♥J ♥K", 5)]
+	[InlineData("♠2 ♥2 ♦2 ♣9 ♠9", 6)]
+	[InlineData("♠9 ♥9 ♦9 ♣9 ♠K", 7)]
+	[InlineData("♦9 ♦10 ♦J ♦Q ♦K", 8)]
+	[InlineData("♣10 ♣J ♣Q ♣K ♣A", 9)]
+	public void FindPaType_RanksEachKindOfHand(string hand, int rank)
+	{
+		Assert.Equal(rank, Rank(hand));
+	}
+
+	[Fact]
+	public void WinType_Cnt_ComesBackFromThePrefsFile()
+	{
+		Game.Reset();
+		PK5_Data.WinType_Cnt = new int[]{3, 0, 1, 2, 4, 5, 6, 7, 8, 42};
+		PK5_Data.SaveMy5PK_Type();
+		PK5_Data.WinType_Cnt = new int[10];
+		Engine.Reset(Game.Prefs);
+		PK5_Data.LoadMy5PK_Type();
+		Assert.Equal(new int[]{3, 0, 1, 2, 4, 5, 6, 7, 8, 42}, PK5_Data.WinType_Cnt);
+	}
+}
