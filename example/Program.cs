@@ -20,7 +20,9 @@ static class Program
 			if (Engine.Quitting) return;
 			List<GameObject> press = Engine.Pressable();
 			Console.WriteLine("----------------------------------------");
-			foreach (GameObject go in Engine.Scene) Show(go);
+			List<string> screen = new List<string>();
+			foreach (GameObject go in Engine.Scene) Show(go, screen);
+			screen.ForEach(Console.WriteLine);
 			Console.WriteLine("press: " + string.Join("  ", press.ConvertAll(Label)));
 			string name = Console.ReadLine();
 			if (name == null) return;
@@ -28,18 +30,19 @@ static class Program
 		}
 	}
 
-	// a line for each object's visible texts and pictures
-	static void Show(GameObject go)
+	// a line for each object's visible texts and pictures; a panel covers what is drawn before it
+	static void Show(GameObject go, List<string> screen)
 	{
 		if (!go.activeSelf || Control(go)) return;
+		if (go.GetComponent<Image>() != null && go.GetComponent<Image>().raycastTarget) screen.Clear();
 		List<string> items = new List<string>();
 		foreach (Transform t in go.transform)
 		{
 			string s = t.gameObject.activeSelf && !Control(t.gameObject) ? Content(t.gameObject) : "";
 			if (s != "") items.Add(t.name + ": " + s);
 		}
-		if (items.Count > 0) Console.WriteLine(string.Join("   ", items));
-		foreach (Transform t in go.transform) Show(t.gameObject);
+		if (items.Count > 0) screen.Add(string.Join("   ", items));
+		foreach (Transform t in go.transform) Show(t.gameObject, screen);
 	}
 
 	// a button or a part of the message box: shown in the press line when it can be pressed

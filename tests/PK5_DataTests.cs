@@ -45,4 +45,26 @@ public class PK5_DataTests
 		PK5_Data.LoadMy5PK_Type();
 		Assert.Equal(new int[]{3, 0, 1, 2, 4, 5, 6, 7, 8, 42}, PK5_Data.WinType_Cnt);
 	}
+
+	// WinType_Cnt counts the rounds since each rank was last won (0: since any win); when one is
+	// overdue, RandomCard puts that rank on top of the shuffled deck, most of the time
+	[Theory]
+	[InlineData(5, 40)]
+	[InlineData(4, 40)]
+	[InlineData(0, 100)]
+	public void RandomCard_DealsAnOverdueRankOnTop(int rank, int atLeast)
+	{
+		CARDINFO[] deck = new CARDINFO[52];
+		for (int i = 0; i < 52; i++) deck[i] = new CARDINFO();
+		int dealt = 0;
+		for (int n = 0; n < 200; n++)
+		{
+			PK5_Data.InitCard(deck);
+			PK5_Data.WinType_Cnt = new int[10];
+			PK5_Data.WinType_Cnt[rank] = 99;
+			PK5_Data.RandomCard(deck);
+			if (rank == 5 ? PK5_Data.FindPa5(0, deck) : rank == 4 ? PK5_Data.FindPa4(0, deck) : PK5_Data.FindPa1(0, deck)) dealt++;
+		}
+		Assert.InRange(dealt, atLeast, 200);
+	}
 }

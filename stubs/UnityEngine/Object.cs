@@ -98,9 +98,9 @@ namespace UnityEngine
 			return GetComponentsInChildren<T>().FirstOrDefault();
 		}
 
-		public IEnumerable<T> GetComponentsInChildren<T>()
+		public T[] GetComponentsInChildren<T>()
 		{
-			return components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>()));
+			return components.OfType<T>().Concat(transform.children.SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
 		}
 	}
 

@@ -448,6 +448,7 @@ public class Play_5PK : MonoBehaviour
 		{
 			Sound_Audio.clip = Audio_Lose;
 			Txt_WinScore.text = string.Empty ;
+			Btn_SCORE.gameObject.SetActive(false );	//沒有贏分，隱藏不玩比倍按鈕
 			ChangePlayFlow("PA_WaitNext" );		//結果訊息完成，等下一局
 		}
 
