@@ -35,7 +35,7 @@ namespace UnityEngine
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (MonoBehaviour b in all) if (Runs(b)) Call(b, "Update");
+			foreach (MonoBehaviour b in all) if (Runs(b) && b.started) Call(b, "Update");
 			Input.phase = 0;
 		}
 

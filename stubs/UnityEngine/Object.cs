@@ -54,7 +54,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeInHierarchy
 		{
@@ -128,7 +127,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
 	}
 
 	// Awake, Start and Update are found by name (Engine), as Unity does

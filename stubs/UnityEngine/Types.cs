@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public struct Vector3
 	{
-		public float x, y, z;
+		public float x, y;
 	}
 
 	public struct Color
@@ -121,7 +121,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Linear }
 
 	public class AudioSource : Behaviour
 	{
