@@ -65,7 +65,7 @@ static class Program
 	{
 		string s = "";
 		foreach (Transform t in go.transform) s += Content(t.gameObject);
-		if (s == "" && go.GetComponent<Image>() != null && go.GetComponent<Image>().sprite) s = go.GetComponent<Image>().sprite.name;
+		if (s == "") s = Content(go);	// a button without a label: its picture
 		return s == "" ? go.name : go.name + " (" + s + ")";
 	}
 }

@@ -75,13 +75,14 @@ static class Game
 		return Find(name).GetComponent<Image>().sprite.name;
 	}
 
-	// a card such as "♠A" or "♦10"
+	// a card such as "♠A" or "♦10", by the face that the table shows for it
 	public static CARDINFO Card(string card)
 	{
 		CARDINFO[] deck = new CARDINFO[52];
 		for (int i = 0; i < 52; i++) deck[i] = new CARDINFO();
 		PK5_Data.InitCard(deck);
-		return deck.First(c => "♠♥♦♣"[c.cType - 1] + "A,2,3,4,5,6,7,8,9,10,J,Q,K".Split(',')[c.cValue - 1] == card);
+		Sprite[] faces = Resources.LoadAll<Sprite>("5PK/Sprite/52張牌_1");
+		return deck.First(c => faces[c.Num - 1].name == card);
 	}
 
 	// puts these cards on top of the deck, in this order
