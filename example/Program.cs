@@ -11,6 +11,7 @@ static class Program
 	static void Main()
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
+		// a new GameObject stands outside the scene, as a prefab does, until Instantiate puts that same object in (no copy)
 		UnityEngine.Object.Instantiate(new GameObject("Main Camera").AddComponent<Camera>().gameObject);
 		UnityEngine.Object.Instantiate(new GameObject("GsMain").AddComponent<GsMain>().gameObject);
 		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Lobby/Loading"));

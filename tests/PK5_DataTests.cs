@@ -47,24 +47,30 @@ public class PK5_DataTests
 	}
 
 	// WinType_Cnt counts the rounds since each rank was last won (0: since any win); when one is
-	// overdue, RandomCard puts that rank on top of the shuffled deck, most of the time
+	// overdue, RandomCard puts that rank into the top slots of the shuffled deck (a pair: two slots
+	// from 0 to 6; a straight or a flush: slots 0 to 4 or 1 to 5), every time
 	[Theory]
-	[InlineData(5, 40)]
-	[InlineData(4, 40)]
-	[InlineData(0, 100)]
-	public void RandomCard_DealsAnOverdueRankOnTop(int rank, int atLeast)
+	[InlineData(5)]
+	[InlineData(4)]
+	[InlineData(0)]
+	public void RandomCard_DealsAnOverdueRankOnTop(int rank)
 	{
 		CARDINFO[] deck = new CARDINFO[52];
 		for (int i = 0; i < 52; i++) deck[i] = new CARDINFO();
-		int dealt = 0;
 		for (int n = 0; n < 200; n++)
 		{
 			PK5_Data.InitCard(deck);
 			PK5_Data.WinType_Cnt = new int[10];
 			PK5_Data.WinType_Cnt[rank] = 99;
 			PK5_Data.RandomCard(deck);
-			if (rank == 5 ? PK5_Data.FindPa5(0, deck) : rank == 4 ? PK5_Data.FindPa4(0, deck) : PK5_Data.FindPa1(0, deck)) dealt++;
+			bool dealt = false;
+			for (int tr = 0; tr < (rank == 0 ? 6 : 2); tr++)
+			{
+				CARDINFO[] top = new CARDINFO[5];
+				System.Array.Copy(deck, tr, top, 0, 5);
+				if (rank == 5 ? PK5_Data.FindPa5(0, top) : rank == 4 ? PK5_Data.FindPa4(0, top) : top[0].cValue == top[1].cValue) dealt = true;
+			}
+			Assert.True(dealt, string.Join(" ", System.Array.ConvertAll(deck, c => c.cType + ":" + c.cValue), 0, 7));
 		}
-		Assert.InRange(dealt, atLeast, 200);
 	}
 }

@@ -365,6 +365,7 @@ public class PK5_Data : MonoBehaviour
 			cc2 = AllPa[tempPa[ii]];
 			AllPa[k] = cc2;
 			AllPa[tempPa[ii]] = cc1;
+			for (int e = ii + 1; e < 2; e++) if (tempPa[e] == k) tempPa[e] = tempPa[ii];	//待放的牌被換走，記下它的新位置
 			ii++;
 		}
 		
@@ -421,6 +422,7 @@ public class PK5_Data : MonoBehaviour
 			cc2 = AllPa[tempPa[d]];
 			AllPa[i] = cc2;
 			AllPa[tempPa[d]] = cc1;
+			for (int e = d + 1; e < 5; e++) if (tempPa[e] == i) tempPa[e] = tempPa[d];	//待放的牌被換走，記下它的新位置
 			d++;
 		}
 		
@@ -475,6 +477,7 @@ public class PK5_Data : MonoBehaviour
 			cc2 = AllPa[tempPa[d]];
 			AllPa[i] = cc2;
 			AllPa[tempPa[d]] = cc1;
+			for (int e = d + 1; e < 5; e++) if (tempPa[e] == i) tempPa[e] = tempPa[d];	//待放的牌被換走，記下它的新位置
 			d++;
 		}
 		
