@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class Ani_TopLight : MonoBehaviour

@@ -1,8 +1,7 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class PK5_Data : MonoBehaviour
@@ -33,7 +32,7 @@ public class PK5_Data : MonoBehaviour
 	public static void SaveMy5PK_Type()
 	{
 		string strPa = WinType_Cnt[0].ToString();
-		for (int i = 1; i < UnityScript.Lang.Extensions.get_length((System.Array)(object)WinType_Cnt); i++) strPa = strPa + "," + WinType_Cnt[i].ToString();
+		for (int i = 1; i < WinType_Cnt.Length; i++) strPa = strPa + "," + WinType_Cnt[i].ToString();
 		PlayerPrefs.SetString("My5PK_Type", strPa);
 		PlayerPrefs.Save();
 	}
@@ -44,8 +43,8 @@ public class PK5_Data : MonoBehaviour
 		{
 			string strPa = PlayerPrefs.GetString("My5PK_Type");
 			Debug.Log("My5PK_Type:" + strPa);
-			string[] numbers = strPa.Split(","[0]);
-			for (int i = 0; i < numbers.Length; i++) WinType_Cnt[i] = UnityScript.Lang.UnityBuiltins.parseInt(numbers[i]);
+			string[] numbers = strPa.Split(',');
+			for (int i = 0; i < numbers.Length; i++) WinType_Cnt[i] = int.Parse(numbers[i]);
 		}
 		else
 		{
@@ -79,7 +78,7 @@ public class PK5_Data : MonoBehaviour
 		int i;
 		int inx;
 		CARDINFO cc = null;
-		UnityScript.Lang.Array temp_Pa = new UnityScript.Lang.Array();
+		List<int> temp_Pa = new List<int>();
 		
 		if (FindPa8(p1p2,pa))
 		{
@@ -87,11 +86,11 @@ public class PK5_Data : MonoBehaviour
 			{
 				inx = p1p2 * 5 + i;
 				cc = pa[inx];
-				temp_Pa.push(cc.cValue);
+				temp_Pa.Add(cc.cValue);
 			}
 			
-			temp_Pa.sort();
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temp_Pa[0], 1) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(temp_Pa[4], 13))
+			temp_Pa.Sort();
+			if (temp_Pa[0] == 1 && temp_Pa[4] == 13)
 			{
 				return true;
 			}
@@ -210,22 +209,22 @@ public class PK5_Data : MonoBehaviour
 		int cPa;
 		int a;
 		int ccc;
-		UnityScript.Lang.Array temp_Pa = new UnityScript.Lang.Array();
+		List<int> temp_Pa = new List<int>();
 		
 		for (i=0; i<5; i++)
 		{
 			cPa = p1p2 * 5 + i;
 			cc = pa[cPa];
-			temp_Pa.push(cc.cValue);
+			temp_Pa.Add(cc.cValue);
 		}
 		
-		temp_Pa.sort();
+		temp_Pa.Sort();
 		for (i=0; i<Pa5length; i++)
 		{
 			ccc = 0;
 			for (a=0; a<5; a++)
 			{
-				flag = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(temp_Pa[a]);
+				flag = temp_Pa[a];
 				if (flag == Pa5[i][a] + 1) ccc++;
 			}
 			
