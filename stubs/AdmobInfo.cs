@@ -1,12 +1,8 @@
-// Stand-in for the AdMob plug-in's bridge (AdmobInfo, namespace AppAdViewPattern), the ad network that is
+// Stand-in for the AdMob plug-in's bridge (AdmobInfo), the ad network that is
 // not here: a video and an interstitial always count as loaded ("Yes"); one asked for with "Show" is
 // watched at once (a line says so), and a video then reports its reward and is loaded again.
 // A test may set the fields itself, as the network would.
 using System;
-
-namespace AppAdViewPattern
-{
-}
 
 public static class AdmobInfo
 {

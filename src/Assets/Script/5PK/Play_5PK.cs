@@ -3,8 +3,6 @@ using System.Security.Cryptography ;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-using AppAdViewPattern;
-
 [System.Serializable]
 public class Play_5PK : MonoBehaviour
 {
