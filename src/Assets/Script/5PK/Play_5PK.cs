@@ -79,7 +79,7 @@ public class Play_5PK : MonoBehaviour
 	//非做不可的兩段
 	//=====================
 
-	public new virtual void Awake()
+	public virtual void Awake()
 	{
 		PK5_Data.LoadMy5PK_Type();
 
@@ -130,7 +130,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		//新增Music屬性
 		Music_Audio = gameObject.AddComponent<AudioSource>();   //腳本中添加scrpit里語言
@@ -156,7 +156,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void Update()
+	public virtual void Update()
 	{
 		switch(PlayFlow_A )
 		{
@@ -343,7 +343,7 @@ public class Play_5PK : MonoBehaviour
 
 	//=====================
 	//比倍贏了先收下，再來比倍給WinScore ，在PA_ShowWin 加WinScore 一次
-	public new virtual bool AddScore()
+	public virtual bool AddScore()
 	{
 		bool rtn = false ;
 
@@ -415,7 +415,7 @@ public class Play_5PK : MonoBehaviour
 
 
 	//=====================
-	public new virtual void Show_Result()	//結果訊息
+	public virtual void Show_Result()	//結果訊息
 	{
 		int i = 0 ;
 		for(i = 0 ; i < 5 ; i ++ )
@@ -455,7 +455,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void Get_WinType()	
+	public virtual void Get_WinType()	
 	{
 		int i = 0 ;
 		int j = 0 ;
@@ -487,7 +487,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual bool SendFirst5Card()	//發前５張
+	public virtual bool SendFirst5Card()	//發前５張
 	{
 		SendOneCard(0,Send_inx );
 
@@ -495,7 +495,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void SendOneCard(int p1p2, int inx)
+	public virtual void SendOneCard(int p1p2, int inx)
 	{
 		int i =  p1p2 * 5 + inx;
 
@@ -510,7 +510,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual bool ChangeCard02()	//換牌
+	public virtual bool ChangeCard02()	//換牌
 	{
 		int j = 0 ;
 		int k = 0 ;
@@ -535,7 +535,7 @@ public class Play_5PK : MonoBehaviour
 	}	
 	
 	//=====================
-	public new virtual bool ChangeCard01()	//換牌
+	public virtual bool ChangeCard01()	//換牌
 	{
 		int j = 0 ;
 		int k = 0 ;
@@ -562,7 +562,7 @@ public class Play_5PK : MonoBehaviour
 
 	//=====================
 	//錢不夠的補點
-	public new virtual void Get_FreeChip_Tip()
+	public virtual void Get_FreeChip_Tip()
 	{
 		Tip.SetActive(true ); 
 		Js_Tip = (Ani_MessageTip)Tip.GetComponent("Ani_MessageTip" );
@@ -587,7 +587,7 @@ public class Play_5PK : MonoBehaviour
 
 	//=====================
 	//不玩比倍
-	public new virtual void Fun_Btn_SCORE()	
+	public virtual void Fun_Btn_SCORE()	
 	{
 		Btn_Compare.interactable = false ;
 		Set_BtnText_a(Btn_Compare ,false );
@@ -598,7 +598,7 @@ public class Play_5PK : MonoBehaviour
 
 	//=====================
 	//玩比倍
-	public new virtual void Fun_Btn_Compare()	
+	public virtual void Fun_Btn_Compare()	
 	{
 		CompareUI.SetActive(true );
 		GameObject newGameObj = null ;	
@@ -622,14 +622,14 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void  Clear_Btn_CardSub(bool sw )
+	public virtual void  Clear_Btn_CardSub(bool sw )
 	{
 		for( int i = 0 ; i < 4 ; i ++ )	
 			if( Card_Sw[i+1] == true ) 	Btn_CardSub[i].gameObject.SetActive(sw);	
 	}
 
 	//=====================
-	public new virtual void  Fun_Btn_CardSub(int inx )	
+	public virtual void  Fun_Btn_CardSub(int inx )	
 	{
 		if( PlayFlow_A != "PA_Bet") return ;
 		GameData.MyCredit += TotalBet ;
@@ -650,13 +650,13 @@ public class Play_5PK : MonoBehaviour
 		Sound_Audio.Play();
 	}
 
-	public new virtual void  Fun_Btn_CardSub01(){ Fun_Btn_CardSub(1);}
-	public new virtual void  Fun_Btn_CardSub02(){ Fun_Btn_CardSub(2);}
-	public new virtual void  Fun_Btn_CardSub03(){ Fun_Btn_CardSub(3);}
-	public new virtual void  Fun_Btn_CardSub04(){ Fun_Btn_CardSub(4);}
+	public virtual void  Fun_Btn_CardSub01(){ Fun_Btn_CardSub(1);}
+	public virtual void  Fun_Btn_CardSub02(){ Fun_Btn_CardSub(2);}
+	public virtual void  Fun_Btn_CardSub03(){ Fun_Btn_CardSub(3);}
+	public virtual void  Fun_Btn_CardSub04(){ Fun_Btn_CardSub(4);}
 
 	//=====================
-	public new virtual void  Fun_Btn_CardAdd(int inx)	//增加發牌數
+	public virtual void  Fun_Btn_CardAdd(int inx)	//增加發牌數
 	{
 		if( PlayFlow_A != "PA_Bet") return ;
 		
@@ -684,13 +684,13 @@ public class Play_5PK : MonoBehaviour
 		}
 	}
 
-	public new virtual void  Fun_Btn_CardAdd01(){ Fun_Btn_CardAdd(1);}
-	public new virtual void  Fun_Btn_CardAdd02(){ Fun_Btn_CardAdd(2);}
-	public new virtual void  Fun_Btn_CardAdd03(){ Fun_Btn_CardAdd(3);}
-	public new virtual void  Fun_Btn_CardAdd04(){ Fun_Btn_CardAdd(4);}
+	public virtual void  Fun_Btn_CardAdd01(){ Fun_Btn_CardAdd(1);}
+	public virtual void  Fun_Btn_CardAdd02(){ Fun_Btn_CardAdd(2);}
+	public virtual void  Fun_Btn_CardAdd03(){ Fun_Btn_CardAdd(3);}
+	public virtual void  Fun_Btn_CardAdd04(){ Fun_Btn_CardAdd(4);}
 	
 	//=====================
-	public new virtual void  Fun_Btn_SoundOff()
+	public virtual void  Fun_Btn_SoundOff()
 	{
 		Debug.Log("Hit Down BTN_SoundOff" );
 		IsSoundOff = !IsSoundOff;
@@ -715,7 +715,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void  Fun_Btn_GameExit()
+	public virtual void  Fun_Btn_GameExit()
 	{
 		Sound_Audio.clip = Audio_Btn02;
 		Sound_Audio.Play();
@@ -736,7 +736,7 @@ public class Play_5PK : MonoBehaviour
 
 	//=====================
 	//再一次,玩比倍不中
-	public new virtual void  Fun_Btn_OK()
+	public virtual void  Fun_Btn_OK()
 	{
 		if( GameData.MyCredit >= TotalBet * CardObj_Cnt )
 		{
@@ -770,7 +770,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void  Fun_Btn_CHANGE_DEAL()	
+	public virtual void  Fun_Btn_CHANGE_DEAL()	
 	{
 		Set_Btn_Hold(99 ,false );
 		ChangePlayFlow("PA_CHANGE01" );
@@ -783,7 +783,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void  SetOtherHold(int inx)	
+	public virtual void  SetOtherHold(int inx)	
 	{
 		if( IsCardHold[inx] == true )
 		for( int y = 1 ; y < 5 ; y++ )
@@ -812,7 +812,7 @@ public class Play_5PK : MonoBehaviour
 	}
 	
 	//=====================
-	public new virtual void  Fun_Btn_Hold(int inx)
+	public virtual void  Fun_Btn_Hold(int inx)
 	{
 		IsCardHold[inx] = ! IsCardHold[inx] ;
 		Img_Hold[inx].gameObject.SetActive(IsCardHold[inx]);
@@ -823,15 +823,15 @@ public class Play_5PK : MonoBehaviour
 		SetOtherHold(inx );
 	}
 	
-	public new virtual void  Fun_Btn_Hold01(){Fun_Btn_Hold(0);}
-	public new virtual void  Fun_Btn_Hold02(){Fun_Btn_Hold(1);	}	
-	public new virtual void  Fun_Btn_Hold03(){Fun_Btn_Hold(2);	}	
-	public new virtual void  Fun_Btn_Hold04(){Fun_Btn_Hold(3);	}	
-	public new virtual void  Fun_Btn_Hold05(){Fun_Btn_Hold(4);	}	
+	public virtual void  Fun_Btn_Hold01(){Fun_Btn_Hold(0);}
+	public virtual void  Fun_Btn_Hold02(){Fun_Btn_Hold(1);	}	
+	public virtual void  Fun_Btn_Hold03(){Fun_Btn_Hold(2);	}	
+	public virtual void  Fun_Btn_Hold04(){Fun_Btn_Hold(3);	}	
+	public virtual void  Fun_Btn_Hold05(){Fun_Btn_Hold(4);	}	
 
 	//=====================
 	//五張牌forDEAL
-	public new virtual void  Fun_Btn_DEAL()
+	public virtual void  Fun_Btn_DEAL()
 	{
 		Send_inx = 0 ;
 		
@@ -851,7 +851,7 @@ public class Play_5PK : MonoBehaviour
 			
 	//=====================
 	//下注＋
-	public new virtual void  Fun_Btn_BetAdd()	
+	public virtual void  Fun_Btn_BetAdd()	
 	{
 		if( GameData.MyCredit >= BaseBet * CardObj_Cnt )	//確認有夠住可以下注
 		{	
@@ -877,7 +877,7 @@ public class Play_5PK : MonoBehaviour
 		
 	//=====================
 	//下注－
-	public new virtual void  Fun_Btn_BetSub()	
+	public virtual void  Fun_Btn_BetSub()	
 	{
 		if( TotalBet > 0 )
 		{
@@ -905,7 +905,7 @@ public class Play_5PK : MonoBehaviour
 	
 	//=====================
 	//重置下注
-	public new virtual void  Fun_Btn_ReBet()	
+	public virtual void  Fun_Btn_ReBet()	
 	{	
 		GameData.MyCredit += TotalBet * CardObj_Cnt;
 		TotalBet = 0 ;
@@ -925,7 +925,7 @@ public class Play_5PK : MonoBehaviour
 //	------------------
 //	增加、減少
 
-	public new virtual void ReSet_CardObj()	
+	public virtual void ReSet_CardObj()	
 	{
 		for( int i = 0 ; i < 5 ; i ++)
 		{
@@ -949,7 +949,7 @@ public class Play_5PK : MonoBehaviour
 		}
 	}
 
-	public new virtual void Set_Btn_CardAdd(bool sw )
+	public virtual void Set_Btn_CardAdd(bool sw )
 	{
 		for(int i = 0 ; i < 4 ; i ++ )
 			if(Btn_CardAdd[i].gameObject.active == true )
@@ -960,7 +960,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void Set_BtnText_a(Button obj ,bool sw )
+	public virtual void Set_BtnText_a(Button obj ,bool sw )
 	{
 		Text txt_a = obj.gameObject.GetComponentInChildren<Text>() ;
 
@@ -981,7 +981,7 @@ public class Play_5PK : MonoBehaviour
 	}
 
 	//=====================
-	public new virtual void Set_Btn_Hold(int inx ,bool sw )
+	public virtual void Set_Btn_Hold(int inx ,bool sw )
 	{
 		if( inx == 99 )
 		{
@@ -999,7 +999,7 @@ public class Play_5PK : MonoBehaviour
 	//=====================
 	//	重新顯示
 	//=====================
-public new virtual	void ReShow_MyCredit()
+public virtual	void ReShow_MyCredit()
 	{
 		if( GameData.MyCredit < 1000 )
 			Txt_Credit.text = GameData.MyCredit.ToString();
@@ -1007,7 +1007,7 @@ public new virtual	void ReShow_MyCredit()
 			Txt_Credit.text = GameData.MyCredit.ToString("0,0");
 	}
 
-public new virtual	void ReShow_Bet()
+public virtual	void ReShow_Bet()
 	{
 		if( TotalBet * CardObj_Cnt < 1000 )
 			Txt_TotalBet.text = (TotalBet * CardObj_Cnt).ToString();
@@ -1015,14 +1015,14 @@ public new virtual	void ReShow_Bet()
 			Txt_TotalBet.text = (TotalBet * CardObj_Cnt).ToString("0,0");
 	}
 
-public new virtual	void ReSet_BaseName()
+public virtual	void ReSet_BaseName()
 	{
 		for(int i = 0 ; i < 9 ; i ++ )
 			if( GameData.LanguageMode ==0 )	Txt_BaseName[i].text = PK5_Data.WinType_C[i + 1] ;
 			else	Txt_BaseName[i].text = PK5_Data.WinType_E[i + 1] ;
 	}
 
-public new virtual	void ReSet_BaseRate()
+public virtual	void ReSet_BaseRate()
 	{
 		for(int i = 0 ; i < 9 ; i ++)
 			Txt_BaseRate[i].text = "x" + (BaseRate[i ] * (BaseBet / 1000) );
@@ -1035,17 +1035,17 @@ public new virtual	void ReSet_BaseRate()
 	//等待:	if( DelayTime_Chk(x) == true )
 	//=================================
 	private float NowTimer = 0f;	//等待的計數器
-public new virtual bool DelayTime_Chk(float _time)	//等待
+public virtual bool DelayTime_Chk(float _time)	//等待
 	{
 		return (Time.time > NowTimer + _time ) ? true : false;
 	}
 	
-public new virtual void DelayTime_Zero(){	NowTimer = Time.time; }	//重設計時器
+public virtual void DelayTime_Zero(){	NowTimer = Time.time; }	//重設計時器
 	
 	//=================================
 	//切換PlayFlow
 	//=================================
-public new virtual void ChangePlayFlow(string Go)	
+public virtual void ChangePlayFlow(string Go)	
 	{ 
 		Debug.Log(PlayFlow_A +"-->" + Go);
 		PlayFlow_A = Go;
@@ -1064,8 +1064,5 @@ public new virtual void ChangePlayFlow(string Go)
 
 	public Sprite[] Sprite_Card ;
 	public Sprite[] Sprite_Card_Bk ;
-
-	//=====================
-	public new virtual void Main(){}
 
 }
