@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class PK5_Data : MonoBehaviour
 {
 	//得分
-	public static long CompareScore = (long)100;
+	public static long CompareScore = 100;
 	
 	//統計
 	public static string[] WinType_C = new string[]{"輸!!","大一對(7↑)","兩 對","三 條","順 子","同 花","葫 蘆","四 梅","同花順","同花大順"};
@@ -374,7 +374,7 @@ public class PK5_Data : MonoBehaviour
 	//AI_2 出 順子
 	public static void Get_RandomPa4(CARDINFO[] AllPa)
 	{
-		int pIndex = UnityEngine.Random.Range(0,10);
+		int pIndex = UnityEngine.Random.Range(0,Pa5length);
 		int i;
 		int cp1;
 		int cPa = UnityEngine.Random.Range(0,52);
@@ -520,7 +520,7 @@ public class PK5_Data : MonoBehaviour
 		int i;
 		int j;
 		int k;
-		int CPa;
+		int val;
 		int cPa = 0;
 
 		for (i = 0; i < 1; i++)
@@ -528,11 +528,11 @@ public class PK5_Data : MonoBehaviour
 			j = 0;
 			for (k = 0; k < 4; k++)
 			{
-				for (CPa = 0; CPa < 13; CPa++)
+				for (val = 0; val < 13; val++)
 				{
 					AllPa[cPa].cType = k + 1;
-					AllPa[cPa].cValue = CPa + 1;
-					if (CPa < 10) AllPa[cPa].ccValue = CPa + 1;
+					AllPa[cPa].cValue = val + 1;
+					if (val < 10) AllPa[cPa].ccValue = val + 1;
 					else AllPa[cPa].ccValue = 10;
 					AllPa[cPa].cSw = 1;
 					AllPa[cPa].Num = j + 1;
