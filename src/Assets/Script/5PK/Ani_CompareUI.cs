@@ -59,8 +59,8 @@ public class Ani_CompareUI : MonoBehaviour
 	// Use this for initialization
 	public void Start()
 	{
-		Sprite_Card = (Sprite[])Resources.LoadAll<Sprite>("5PK/Sprite/52張牌_1");
-		Sprite_Card_Bk = (Sprite[])Resources.LoadAll<Sprite>("5PK/Sprite/牌背");
+		Sprite_Card = Resources.LoadAll<Sprite>("5PK/Sprite/52張牌_1");
+		Sprite_Card_Bk = Resources.LoadAll<Sprite>("5PK/Sprite/牌背");
 
 		PK5_Data.InitCard(AllPa);
 		PK5_Data.RandomCard(AllPa);
@@ -316,34 +316,27 @@ public class Ani_CompareUI : MonoBehaviour
 	
 	public virtual void Set_BtnText_a(Button obj, bool sw)
 	{
-		float _alp;
 		Color newColor;
 		Text btnText = obj.gameObject.GetComponentInChildren<Text>();
 		
 		if (sw == false)
 		{
 			newColor = btnText.color;
-			_alp = (float)(0.3);
-			Color tempColor2 = newColor;
-			float assignTemp2 = _alp;
-			tempColor2.a = assignTemp2;
-			btnText.color = tempColor2;
+			newColor.a = 0.3f;
+			btnText.color = newColor;
 		}
 		else
 		{
 			newColor = btnText.color;
-			_alp = (float)(1);
-			Color tempColor3 = newColor;
-			float assignTemp3 = _alp;
-			tempColor3.a = assignTemp3;
-			btnText.color = tempColor3;
+			newColor.a = 1f;
+			btnText.color = newColor;
 		}
 	}
 	
 	public virtual void Fun_BTN_Close()
 	{
 		Play_5PK.PlayFlow_A = "PA_Compare_OK";
-		UnityEngine.Object.Destroy(gameObject);
+		Destroy(gameObject);
 	}
 	
 	public virtual void BTN_Score()

@@ -107,9 +107,7 @@ public class Ani_GameMenu : MonoBehaviour
 	
 	public virtual void Start () 
     {  
-	    bool nHas;
-		nHas = true;
-		if(PlayerPrefs.HasKey("My5PK_Credit")==nHas)
+		if(PlayerPrefs.HasKey("My5PK_Credit"))
        {  
            int  ss=0;
 		   ss=PlayerPrefs.GetInt("My5PK_Credit"); 
