@@ -55,7 +55,7 @@ public class Ani_Loading : MonoBehaviour
 			AdmobInfo.IsAdInterstitial="Show";
 			
 
-		   GameData.GameMemu= (GameObject)Instantiate(Resources.Load("Prefabs/Lobby/GameMenu"));
+		   GameData.GameMenu= (GameObject)Instantiate(Resources.Load("Prefabs/Lobby/GameMenu"));
 		   Destroy(this.gameObject);
 	    }
 		

@@ -324,7 +324,7 @@ public class Ani_MessageTip : MonoBehaviour {
 
 	public virtual void Update () 
     {
-		if (GameData.NeedColseTipBox)
+		if (GameData.NeedCloseTipBox)
 		   CloseBox();
 			
 		Camera hitCam = FindCamera();

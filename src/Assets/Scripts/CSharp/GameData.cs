@@ -9,10 +9,10 @@ public class GameData : MonoBehaviour {
 	public static int LanguageMode; //0:中文 1:英文
 	
 	public static bool IsHaveSet ;
-	public static GameObject GameMemu;
+	public static GameObject GameMenu;
 	
 	
-	public static bool NeedColseTipBox;
+	public static bool NeedCloseTipBox;
 
 	/////////
 	public virtual void Start () {
