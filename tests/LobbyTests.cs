@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// jobs 1 to 7: the start, the loading screen, the menu and the message box
+// the start, the loading screen, the menu and the message box
 public class LobbyTests
 {
 	[Theory]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// jobs 8 to 17: the poker table and the double-up game
+// the poker table and the double-up game
 public class TableTests
 {
 	static bool Pressable(string name)
